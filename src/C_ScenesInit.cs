@@ -1,5 +1,6 @@
 using UnityEngine;
 using GoogleMobileAds.Api;
+using Local = C_Enums.Local;
 
 public class C_ScenesInit : MonoBehaviour {
     public AdPosition me_layOut;

@@ -3,6 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using System;
+using Local = C_Enums.Local;
 
 /// <summary>
 /// uGUI rate panel tweened with DOTween. It is a singleton that survives scene loads, and extra
