@@ -37,6 +37,7 @@ public class C_MainMenu : MonoBehaviour {
         m_Time = Time.time;
         m_Time1 = Time.time;
         me_Locale = C_Locale.f_GetLang();
+        FindObjectOfType<C_Locale>().f_Start();
         print(me_Locale);
         f_LoadSound();
         md_LoadScenes.Add(0,2);
