@@ -24,6 +24,7 @@ public class C_Selector : MonoBehaviour {
 		{
 			ml_scenes[i].GetComponent<BoxCollider2D>().enabled = true;	
 		}
+		StartCoroutine(f_GoPosition());
 	}
 	
 	/// <summary>

@@ -14,7 +14,7 @@ public class Game : MonoBehaviour {
 		GoogleAnalytics.Instance.LogScreen("Hippo3v1");
 		
 		// Picks the language CK_RateUs uses for its rating prompt.
-		CK_RateUs.Instance.Init((Application.systemLanguage == SystemLanguage.Russian) ? CK_Enums.Local.ENG : CK_Enums.Local.RUS);
+		CK_RateUs.Instance.Init((Application.systemLanguage == SystemLanguage.Russian) ? CK_Enums.Local.RUS : CK_Enums.Local.ENG);
 	}
 	
 	// Update is called once per frame

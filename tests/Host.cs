@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using DordeTia;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // The engine stand-in is one static world: the tests take turns.
@@ -79,4 +82,82 @@ static class Host
 	}
 
 	public static AudioClip Clip(string name) { return new AudioClip { name = name }; }
+
+	/// <summary>The uGUI rate panel: a canvas of two buttons, the panel parked by Start, five stars
+	/// with StarPress at y = -3, texts and voices for ENG and RUS.</summary>
+	public static RateUs RateUs(int countDelay)
+	{
+		GameObject canvas = Make("canvas");
+		canvas.AddComponent<RectTransform>();
+		for (int i = 0; i < 2; i++) Make("ui" + i, parent: canvas.transform).AddComponent<Button>();
+		GameObject root = Make("rate");
+		root.AddComponent<RectTransform>().offsetMax = new Vector2(0, 240);
+		RectTransform panel = Make("panel").AddComponent<RectTransform>();
+		panel.offsetMax = new Vector2(0, 100);
+		List<Image> stars = new List<Image>();
+		for (int i = 0; i < 5; i++)
+		{
+			GameObject star = Make("star" + i, "Untagged", new Vector3(-4 + 2 * i, -3, 0));
+			star.AddComponent<BoxCollider>();
+			Add<StarPress>(star, p => p.id = stars.Count);
+			stars.Add(star.AddComponent<Image>());
+		}
+		Button rateButton = Make("rateButton").AddComponent<Button>();
+		rateButton.interactable = false;
+		return Add<RateUs>(root, r =>
+		{
+			r.countDelay = countDelay;
+			r.Canvas = canvas.AddComponent<Canvas>();
+			r.panel = panel;
+			r.audioSource = root.AddComponent<AudioSource>();
+			r.textUp = Make("up").AddComponent<Text>();
+			r.textDown = Make("down").AddComponent<Text>();
+			r.rateButton = rateButton;
+			r.mlStars = stars;
+			r.ml_RateLangData.Add(new RateData { lang = C_Enums.Local.ENG, textUp = "Rate", textDown = "us", voise = Clip("eng") });
+			r.ml_RateLangData.Add(new RateData { lang = C_Enums.Local.RUS, textUp = "Oceni", textDown = "nas", voise = Clip("rus") });
+		});
+	}
+
+	/// <summary>The sprite rate window at y = 10: stars named 0-4 at local y = 0, OK at (2, -2) and
+	/// Exit at (4, -2), labels for ENG and RUS.</summary>
+	public static CK_RateUs CKRateUs(int showCount)
+	{
+		GameObject window = Make("ck", "Untagged", new Vector3(0, 10, 0));
+		window.AddComponent<SpriteRenderer>();
+		List<GameObject> stars = new List<GameObject>();
+		for (int i = 0; i < 5; i++)
+		{
+			GameObject star = Make(i.ToString(), "Rate_Star", new Vector3(-4 + 1.5f * i, 0, -1), window.transform);
+			star.AddComponent<BoxCollider>();
+			star.AddComponent<SpriteRenderer>();
+			stars.Add(star);
+		}
+		GameObject ok = Make("ok", "Rate_Ok", new Vector3(2, -2, -1), window.transform);
+		ok.AddComponent<SpriteRenderer>();
+		GameObject exit = Make("exit", "Rate_Exit", new Vector3(4, -2, -1), window.transform);
+		List<BoxCollider> buttons = new List<BoxCollider> { ok.AddComponent<BoxCollider>(), exit.AddComponent<BoxCollider>() };
+		buttons[0].enabled = false;
+		return Add<CK_RateUs>(window, c =>
+		{
+			c.ShowCount = showCount;
+			c.AppPackageNAme = "com.example.game";
+			c.mt_Label0 = Label("label0", window);
+			c.mt_Label1 = Label("label1", window);
+			c.msr_Dark = Make("dark").AddComponent<SpriteRenderer>();
+			c.m_Block = Make("block").AddComponent<BoxCollider2D>();
+			c.buttonRate = ok;
+			c.ml_ListGO = stars;
+			c.ml_buttonList = buttons;
+			c.ml_Ratelang.Add(new CK_RateUsLang { me_Local = CK_Enums.Local.ENG, RateUsText0 = "Rate", RateUsText1 = "us" });
+			c.ml_Ratelang.Add(new CK_RateUsLang { me_Local = CK_Enums.Local.RUS, RateUsText0 = "Oceni", RateUsText1 = "nas" });
+		});
+	}
+
+	static TextMesh Label(string name, GameObject parent)
+	{
+		GameObject go = Make(name, parent: parent.transform);
+		go.AddComponent<Renderer>();
+		return go.AddComponent<TextMesh>();
+	}
 }
