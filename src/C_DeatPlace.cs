@@ -3,9 +3,11 @@ using UnityEngine;
 public class C_DeatPlace : MonoBehaviour {
 
 	private C_Chicken mc_Chiken;
-	/// <summary>
-	/// mc_Chiken is never assigned in the code shown here.
-	/// </summary>
+	void Start ()
+	{
+		mc_Chiken = FindObjectOfType<C_Chicken>();
+	}
+
 	void OnTriggerEnter(Collider other)
 	{
 		print("GetOUT");
