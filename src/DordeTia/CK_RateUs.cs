@@ -69,6 +69,7 @@ namespace DordeTia
         {
             f_setStartRateCount();
             me_Locale = local;
+            f_setLocalization();
             print(f_GetKey(k_Rate));
             print(f_SetKey(k_RateButton,4545));
         }

@@ -58,7 +58,8 @@ namespace UnityEngine
 			Time.deltaTime = deltaTime;
 			foreach (MonoBehaviour mb in Live())
 			{
-				if (mb.m_Started || !Runs(mb)) continue;
+				// A script whose object is to be destroyed, as a duplicate destroys itself in Awake, never starts.
+				if (mb.m_Started || !Runs(mb) || s_Doomed.Contains(mb) || s_Doomed.Contains(mb.gameObject)) continue;
 				mb.m_Started = true;
 				Call(mb, "Start", null);
 			}
