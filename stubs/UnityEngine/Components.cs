@@ -106,13 +106,11 @@ namespace UnityEngine
 	{
 		public Collider collider { get; internal set; }
 		public float distance { get; internal set; }
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public struct RaycastHit2D
 	{
 		public Collider2D collider { get; internal set; }
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
 
 	public static class Physics

@@ -289,7 +289,6 @@ namespace UnityEngine
 	{
 		public static float time { get { return (float)Engine.s_Time; } }
 		public static float deltaTime { get; internal set; }
-		public static int frameCount { get { return Engine.s_Frame; } }
 	}
 
 	public static class Input

@@ -76,7 +76,6 @@ namespace UnityEngine
 		internal bool m_Active = true, m_Prefab, m_Keep;
 		internal string m_Tag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, false) { }
 
 		internal GameObject(string name, bool prefab)
