@@ -13,7 +13,7 @@ public class C_DeatPlace : MonoBehaviour {
 		print("GetOUT");
 		if (other.CompareTag("deathplace"))
 		{
-			mc_Chiken.f_StartMove(other.GetComponent<C_Item>());
+			mc_Chiken.f_StartMove(GetComponent<C_Item>());
 		}
 
 

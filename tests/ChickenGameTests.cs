@@ -98,12 +98,13 @@ public class ChickenGameTests
 		Assert.Equal(stopped, m_Egg.transform.position);
 		Assert.False(C_CollContr.flag);
 
-		GameObject walker = (GameObject)Object.Instantiate(m_Game.ml_Prefab[0], new Vector3(-4, 0, 0), Quaternion.identity);
-		walker.transform.GetChild(0).tag = "deathplace";
-		Host.Add<C_DeatPlace>(m_Place);
+		// C_DeatPlace on the item's body sends it walking when the death place touches it.
+		Host.Add<C_DeatPlace>(item.gameObject);
 		Engine.Step(Host.k_Frame);
-		m_Place.SendMessage("OnTriggerEnter", Body<BoxCollider>(walker));
+		item.SendMessage("OnTriggerEnter", m_Place.GetComponent<BoxCollider>());
+		Assert.Equal(1, item.GetComponent<Animator>().GetInteger("motion"));
+		Vector3 touched = m_Egg.transform.position;
 		Host.Run(1f);
-		Assert.NotEqual(new Vector3(-4, 0, 0), walker.transform.position);
+		Assert.NotEqual(touched, m_Egg.transform.position);
 	}
 }
