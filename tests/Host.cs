@@ -120,7 +120,7 @@ static class Host
 	}
 
 	/// <summary>The sprite rate window at y = 10: stars named 0-4 at local y = 0, OK at (2, -2) and
-	/// Exit at (4, -2), labels for ENG and RUS.</summary>
+	/// Exit at (4, -2), labels for ENG and RUS, a screen-wide block.</summary>
 	public static CK_RateUs CKRateUs(int showCount)
 	{
 		GameObject window = Make("ck", "Untagged", new Vector3(0, 10, 0));
@@ -138,6 +138,10 @@ static class Host
 		GameObject exit = Make("exit", "Rate_Exit", new Vector3(4, -2, -1), window.transform);
 		List<BoxCollider> buttons = new List<BoxCollider> { ok.AddComponent<BoxCollider>(), exit.AddComponent<BoxCollider>() };
 		buttons[0].enabled = false;
+		// The block covers the screen in front of the menu and is off until the window shows.
+		BoxCollider2D block = Make("block", "Untagged", new Vector3(0, 0, -5)).AddComponent<BoxCollider2D>();
+		block.size = new Vector2(20, 12);
+		block.enabled = false;
 		return Add<CK_RateUs>(window, c =>
 		{
 			c.ShowCount = showCount;
@@ -145,7 +149,7 @@ static class Host
 			c.mt_Label0 = Label("label0", window);
 			c.mt_Label1 = Label("label1", window);
 			c.msr_Dark = Make("dark").AddComponent<SpriteRenderer>();
-			c.m_Block = Make("block").AddComponent<BoxCollider2D>();
+			c.m_Block = block;
 			c.buttonRate = ok;
 			c.ml_ListGO = stars;
 			c.ml_buttonList = buttons;

@@ -67,8 +67,9 @@ public class MenuTests
 		GameObject go = Host.Make("game");
 		List<GameObject> icons = new List<GameObject> { Host.Make("on"), Host.Make("off") };
 		Game game = Host.Add<Game>(go, g => { g.sound = go.AddComponent<AudioSource>(); g.ml_OnOffSound = icons; });
-		Vector3 exit = new Vector3(-6, -4, 0), web = new Vector3(-3, -4, 0), vol0 = new Vector3(0, -4, 0), vol1 = new Vector3(3, -4, 0), play = new Vector3(6, -4, 0);
+		Vector3 exit = new Vector3(-6, -4, 0), web = new Vector3(-3, -4, 0), vol0 = new Vector3(0, -4, 0), vol1 = new Vector3(3, -4, 0), play = new Vector3(6, -4, 0), star = new Vector3(0, 4, 0);
 		Tap2D("exit", exit);
+		Tap2D("star", star);
 		Tap2D("web", web);
 		Tap2D("vol0", vol0);
 		Tap2D("vol1", vol1);
@@ -81,17 +82,23 @@ public class MenuTests
 		Host.Run(1.2f);
 		Assert.Equal(0f, ck.transform.position.y);
 		Host.Tap(web);
-		Assert.Equal("market://search?q=pub:Sample+Studio", Assert.Single(Application.openedURLs));
+		Assert.Empty(Application.openedURLs);
+		// Closed by its Exit, the window stays shut on the next "exit" and leaves the menu free.
+		Host.Tap(new Vector3(4, -2, 0));
+		Host.Tap(exit);
+		Host.Tap(star);
+		Assert.Equal(666, CK_RateUs.f_GetKey(CK_RateUs.k_RateButton));
+		Assert.Equal("market://details?id=com.valreto.JalnonixGames", Assert.Single(Application.openedURLs));
+		Host.Tap(web);
+		Assert.Equal("market://search?q=pub:Sample+Studio", Application.openedURLs[1]);
 		Host.Tap(vol0);
 		Assert.True(!game.sound.isPlaying && icons[1].activeSelf && !icons[0].activeSelf);
 		Host.Tap(vol1);
 		Assert.True(game.sound.isPlaying && icons[0].activeSelf && !icons[1].activeSelf);
 
 		game.f_Rate();
-		Assert.Equal(666, CK_RateUs.f_GetKey(CK_RateUs.k_RateButton));
-		Assert.Equal("market://details?id=com.valreto.JalnonixGames", Application.openedURLs[1]);
 		game.f_Site();
-		Assert.Equal(3, Application.openedURLs.Count);
+		Assert.Equal(new[] { Application.openedURLs[0], Application.openedURLs[1] }, Application.openedURLs.GetRange(2, 2));
 
 		Host.Tap(play);
 		Assert.Equal(1, ManagerGoogle.Instance.interstitials);

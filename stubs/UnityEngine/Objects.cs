@@ -203,12 +203,21 @@ namespace UnityEngine
 
 		public static void print(object message) { Debug.Log(message); }
 
-		/// <summary>Runs the routine to its first yield now, then after Update in later frames.</summary>
-		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.Run(this, routine, null); }
+		/// <summary>Runs the routine to its first yield now, then after Update in later frames. On an
+		/// inactive object nothing starts and an error is logged.</summary>
+		public Coroutine StartCoroutine(IEnumerator routine) { return Inactive() ? null : Engine.Run(this, routine, null); }
 
 		public Coroutine StartCoroutine(string methodName)
 		{
+			if (Inactive()) return null;
 			return Engine.Run(this, (IEnumerator)Engine.Call(this, methodName, null), methodName);
+		}
+
+		bool Inactive()
+		{
+			if (gameObject.activeInHierarchy) return false;
+			Debug.Log("Coroutine not started: the game object '" + name + "' is inactive");
+			return true;
 		}
 
 		public void StopCoroutine(string methodName)
