@@ -83,8 +83,8 @@ static class Host
 
 	public static AudioClip Clip(string name) { return new AudioClip { name = name }; }
 
-	/// <summary>The uGUI rate panel: a canvas of two buttons, the panel parked by Start, five stars
-	/// with StarPress at y = -3, texts and voices for ENG and RUS.</summary>
+	/// <summary>The uGUI rate panel: a canvas of two buttons, the panel parked by Start, its five stars
+	/// with StarPress at local y = -3, texts and voices for ENG and RUS.</summary>
 	public static RateUs RateUs(int countDelay)
 	{
 		GameObject canvas = Make("canvas");
@@ -97,7 +97,7 @@ static class Host
 		List<Image> stars = new List<Image>();
 		for (int i = 0; i < 5; i++)
 		{
-			GameObject star = Make("star" + i, "Untagged", new Vector3(-4 + 2 * i, -3, 0));
+			GameObject star = Make("star" + i, "Untagged", new Vector3(-4 + 2 * i, -3, 0), panel);
 			star.AddComponent<BoxCollider>();
 			Add<StarPress>(star, p => p.id = stars.Count);
 			stars.Add(star.AddComponent<Image>());

@@ -23,6 +23,9 @@ public class RateTests
 		rate.ShowRateWhithDelay();
 		Host.Run(0.6f);
 		Assert.Equal(300f, rate.panel.anchoredPosition.y);
+		// Parked, the panel's stars are out of reach.
+		Host.Tap(new Vector3(2, -3, 0));
+		Assert.False(rate.rateButton.interactable);
 		rate.ShowRateWhithDelay();
 		Host.Run(0.6f);
 		Assert.Equal(0f, rate.panel.anchoredPosition.y);

@@ -318,7 +318,13 @@ namespace UnityEngine
 
 	public class RectTransform : Transform
 	{
-		public Vector2 anchoredPosition { get; set; }
+		/// <summary>The local x and y.</summary>
+		public Vector2 anchoredPosition
+		{
+			get { return localPosition; }
+			set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
+		}
+
 		public Vector2 offsetMax { get; set; }
 	}
 }
