@@ -150,6 +150,7 @@ public class C_GameController : MonoBehaviour {
 				if (C_TouchController.dead) {
 					ma_Anim_Buuble.SetBool("bubble",false);
 						C_TouchController.dead = false;
+						click = false;
 						f_Jump();
 						player.localScale=mv_RightScale;
 					}
@@ -256,7 +257,7 @@ public class C_GameController : MonoBehaviour {
 
 	public void f_Go_Up(){
 		click = true;
-		if (!s2 && drive && C_ControlMenu.zvuk) {
+		if (!s2 && C_ControlMenu.zvuk) {
 			s2 = true;
 			GetComponent<AudioSource>().PlayOneShot(ml_Audio[6]);
 		}
@@ -337,6 +338,7 @@ public class C_GameController : MonoBehaviour {
 		click = false;
 		C_TouchController.dead = false;
 		pearl.gameObject.GetComponent<Renderer>().enabled=true;
+		pearl.GetComponent<Collider2D> ().enabled = false;
 		flag_minus = true;
 		s2 = false;
 		helmet.GetComponent<Renderer>().enabled=false;

@@ -137,8 +137,12 @@ public class DiverGameTests
 		Build();
 		Host.Run(5.1f);
 		Move(k_Bottom);
+		// Hit in the middle of a step: the step stops for the throw.
+		Host.Tap(k_Right);
 		m_Touch.SendMessage("OnTriggerEnter", m_Tent.GetComponent<BoxCollider>());
-		Host.Run(0.3f);
+		Engine.Step(Host.k_Frame);
+		Assert.False(m_Game.ma_Anim_Player.GetBool("walks"));
+		Host.Run(0.25f);
 		Assert.True(Diver.x > k_Floor.x && Diver.y != k_Floor.y);
 		Host.Run(0.6f);
 		Assert.Equal(k_Start, Diver);
@@ -186,6 +190,14 @@ public class DiverGameTests
 		Assert.False(m_Game.check_perl);
 		Move(k_Top);
 		Assert.Equal("000", m_Score.text);
+
+		// Hit at the last step: the next dive cannot take the pearl from the floor.
+		Move(k_Bottom);
+		Move(k_Right, 4);
+		Hit();
+		Move(k_Bottom);
+		Move(k_Pearl);
+		Assert.False(m_Game.check_perl);
 	}
 
 	[Fact]
