@@ -83,5 +83,13 @@ public class RateTests
 		Host.Tap(new Vector3(4, -2, 0));
 		Assert.False(ck.gameObject.activeSelf);
 		Assert.Empty(Application.openedURLs);
+
+		// Rated, the game keeps the window shut on its next launch.
+		CK_RateUs.f_IsRate();
+		ck = Host.CKRateUs(2);
+		ck.Init(CK_Enums.Local.RUS);
+		ck.f_ShowAtempt();
+		Host.Run(1.1f);
+		Assert.Equal(10f, ck.transform.position.y);
 	}
 }

@@ -33,6 +33,7 @@ namespace DordeTia
 
         private          bool m_buttonRateIsPress;
         private bool goRate;
+        private GameObject button;
 
         private CK_Enums.Local locale;
         public CK_Enums.Local me_Locale
@@ -61,9 +62,8 @@ namespace DordeTia
         }
 
         /// <summary>
-        /// Each call counts as one launch. k_RateButton is overwritten with 4545 here, which
-        /// replaces any stored 666, so the "rated" flag from f_IsRate does not outlast the next
-        /// Init.
+        /// Each call counts as one launch. k_RateButton is set to 4545 unless it holds the 666
+        /// stored by f_IsRate, so a rated game stays rated.
         /// </summary>
         public void Init(CK_Enums.Local local)
         {
@@ -71,7 +71,8 @@ namespace DordeTia
             me_Locale = local;
             f_setLocalization();
             print(f_GetKey(k_Rate));
-            print(f_SetKey(k_RateButton,4545));
+            if (f_GetKey(k_RateButton) != 666)
+                print(f_SetKey(k_RateButton,4545));
         }
 
         void Update()
@@ -86,7 +87,6 @@ namespace DordeTia
         /// </summary>
         private void f_Click()
         {
-            GameObject button = null;
             if (Input.GetMouseButtonDown(0))
             {
                 var ray = Camera.main.ScreenPointToRay(Input.mousePosition);
@@ -143,8 +143,7 @@ namespace DordeTia
                 }
             }
 
-            // button is local and is set only in the frame of the press, so on a later mouse-up
-            // frame it is still null here.
+            // button keeps the OK or Exit pressed in an earlier frame until its release.
             if (Input.GetMouseButtonUp(0) && m_buttonRateIsPress == true)
             {
                 f_CloseRateWindow();
