@@ -23,15 +23,14 @@ public class C_Press : MonoBehaviour {
             scale = new Vector3((transform.localScale.x - transform.localScale.x * 0.1f), transform.localScale.y - transform.localScale.y * 0.1f, 0);
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             RaycastHit hit;
-            // Both 3D and 2D colliders are checked. The tag comparison lets only objects sharing
-            // this object's tag react.
-            if (Physics.Raycast(ray, out hit, 500) && hit.collider.gameObject.GetComponent<C_Press>() && hit.collider.gameObject.tag == transform.gameObject.tag)
+            // Both 3D and 2D colliders are checked. Only the tapped object itself reacts.
+            if (Physics.Raycast(ray, out hit, 500) && hit.collider.gameObject == gameObject && hit.collider.gameObject.GetComponent<C_Press>() && hit.collider.gameObject.tag == transform.gameObject.tag)
             {
                 GetComponent<AudioSource>().PlayOneShot(aud);
                 transform.localScale = scale;
             }
             RaycastHit2D hit2 = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
-            if (hit2.collider != null && hit2.collider.gameObject.GetComponent<C_Press>() && hit2.collider.gameObject.tag == transform.gameObject.tag)
+            if (hit2.collider != null && hit2.collider.gameObject == gameObject && hit2.collider.gameObject.GetComponent<C_Press>() && hit2.collider.gameObject.tag == transform.gameObject.tag)
             {
                 GetComponent<AudioSource>().PlayOneShot(aud);
                 transform.localScale = scale;

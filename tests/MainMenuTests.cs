@@ -176,11 +176,18 @@ public class MainMenuTests
 		AudioSource audio = go.AddComponent<AudioSource>();
 		Host.Add<C_Press>(go, p => p.aud = sound);
 		go.transform.localScale = new Vector3(2, 2, 1);
+		GameObject other = Host.Make("other", "button", new Vector3(4, 0, 0));
+		other.AddComponent<BoxCollider>();
+		AudioSource otherAudio = other.AddComponent<AudioSource>();
+		Host.Add<C_Press>(other, p => p.aud = sound);
 		Engine.Step(0);
 
 		Host.Press(Vector3.zero);
 		Assert.Equal(new Vector3(1.8f, 1.8f, 0).ToString(), go.transform.localScale.ToString());
 		Assert.Equal(sound, Assert.Single(audio.oneShots));
+		// Another button with the same tag is left as it is.
+		Assert.Equal(Vector3.one, other.transform.localScale);
+		Assert.Empty(otherAudio.oneShots);
 		Host.Release(Vector3.zero);
 		Assert.Equal(new Vector3(2, 2, 1).ToString(), go.transform.localScale.ToString());
 	}
