@@ -243,6 +243,7 @@ public class C_Chicken : MonoBehaviour {
 			{
 				go[j].gameObject.SetActive(false);
 			}
+			v = menu.transform.position;
 			StartCoroutine (f_Exit_Cor ());
 			menu_active = true;
 		} else {

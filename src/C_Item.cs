@@ -49,7 +49,7 @@ public class C_Item : MonoBehaviour {
         }
 	}
 
-    void OnTriggerEnter(BoxCollider2D other)
+    void OnTriggerEnter2D(Collider2D other)
     {
         print("lol");
         if (other.CompareTag("deathplace") == true)

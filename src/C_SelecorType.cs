@@ -11,6 +11,7 @@ public class C_SelecorType : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
     {
+        m_Scale = transform.localScale;
 	}
 
     /// <summary>
@@ -26,8 +27,7 @@ public class C_SelecorType : MonoBehaviour {
     public C_Enums.Selecor f_StartScaleUp()
     {
 
-        // Restores m_Scale, which is never assigned in the shown code, so it stays at its default
-        // value.
+        // Restores the scale saved in Start.
         transform.localScale =  m_Scale;
         return me_ButtonType;
     }
