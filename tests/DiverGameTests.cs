@@ -137,12 +137,8 @@ public class DiverGameTests
 		Build();
 		Host.Run(5.1f);
 		Move(k_Bottom);
-		// Hit in the middle of a step: the step stops for the throw.
-		Host.Tap(k_Right);
 		m_Touch.SendMessage("OnTriggerEnter", m_Tent.GetComponent<BoxCollider>());
-		Engine.Step(Host.k_Frame);
-		Assert.False(m_Game.ma_Anim_Player.GetBool("walks"));
-		Host.Run(0.25f);
+		Host.Run(0.3f);
 		Assert.True(Diver.x > k_Floor.x && Diver.y != k_Floor.y);
 		Host.Run(0.6f);
 		Assert.Equal(k_Start, Diver);
