@@ -24,13 +24,13 @@ public class C_Press : MonoBehaviour {
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             RaycastHit hit;
             // Both 3D and 2D colliders are checked. Only the tapped object itself reacts.
-            if (Physics.Raycast(ray, out hit, 500) && hit.collider.gameObject == gameObject && hit.collider.gameObject.GetComponent<C_Press>() && hit.collider.gameObject.tag == transform.gameObject.tag)
+            if (Physics.Raycast(ray, out hit, 500) && hit.collider.gameObject == gameObject)
             {
                 GetComponent<AudioSource>().PlayOneShot(aud);
                 transform.localScale = scale;
             }
             RaycastHit2D hit2 = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
-            if (hit2.collider != null && hit2.collider.gameObject == gameObject && hit2.collider.gameObject.GetComponent<C_Press>() && hit2.collider.gameObject.tag == transform.gameObject.tag)
+            if (hit2.collider != null && hit2.collider.gameObject == gameObject)
             {
                 GetComponent<AudioSource>().PlayOneShot(aud);
                 transform.localScale = scale;
