@@ -146,7 +146,7 @@ public class C_GameController : MonoBehaviour {
 						ma_Anim_Buuble.SetBool("bubble",false);
 					}
 				// A tentacle hit sets dead; it is consumed once here and the diver is thrown off
-				// with a jump that resets the round in MyCallback.
+				// with a jump that resets the round in f_JumpEnd.
 				if (C_TouchController.dead) {
 					ma_Anim_Buuble.SetBool("bubble",false);
 						C_TouchController.dead = false;
@@ -314,14 +314,14 @@ public class C_GameController : MonoBehaviour {
 	private void f_Jump(){
 		ma_Anim_Buuble.SetBool("bubble",false);
 		// Jumps 3 units right and down to y = -7 with height 1.2 in one hop over 0.8 s, then
-		// MyCallback puts the diver back at the boat.
-		player.transform.DOJump (new Vector3 (player.transform.position.x + 3, -(7), 0), 1.2F, 1, 0.8f).OnComplete(new TweenCallback(MyCallback));}
+		// f_JumpEnd puts the diver back at the boat.
+		player.transform.DOJump (new Vector3 (player.transform.position.x + 3, -7, 0), 1.2f, 1, 0.8f).OnComplete(f_JumpEnd);}
 	
 	/// <summary>
 	/// Full round reset after a hit: every flag a move could have left set is cleared, so the next
 	/// tap starts from the boat with no pearl.
 	/// </summary>
-	private void MyCallback(){
+	private void f_JumpEnd(){
 		mv_havePerl = false;
 		busy_l = false;
 		busy_r = false;
