@@ -173,31 +173,31 @@ public class C_Chicken : MonoBehaviour {
 			ml_Eggs.Add (mo_Item);
 			if (mc_Item.f_getGO() != null)
 			{
-				StartCoroutine (MyCoroutine (mc_Item.f_getGO().transform));
+				StartCoroutine (f_Move_Cor (mc_Item.f_getGO().transform));
 			}
 		}
 	}
 	
 	public void f_StartMove(C_Item _mc_Item)
 	{
-		StartCoroutine (MyCoroutine (_mc_Item.f_getGO().transform));
+		StartCoroutine (f_Move_Cor (_mc_Item.f_getGO().transform));
 	}
 	/// <summary>
 	/// The random target stays inside the screen with a 0.5 margin, taken from the bottom-left
-	/// world corner. The parent transform is moved, not the hit object itself.
+	/// world corner. The item's parent transform is moved, not the item itself.
 	/// </summary>
-	public IEnumerator MyCoroutine (Transform hit)
+	public IEnumerator f_Move_Cor (Transform item)
 	{
-		hit.GetComponent<Animator>().SetInteger("motion", 1);
+		item.GetComponent<Animator>().SetInteger("motion", 1);
 		float m_left = Camera.main.ScreenToWorldPoint (Vector3.zero).x + 0.5f;
 		float m_down = Camera.main.ScreenToWorldPoint (Vector3.zero).y + 0.5f;
 		// m_left is negative, so the range runs from 1.2·m_left to −1.2·m_left. With m_left = −4,
 		// that gives −4.8 to 4.8.
 		float x = Random.Range(m_left - m_left*0.2f, -m_left + m_left*0.2f);
 		float y = Random.Range(m_down, -m_down + m_down*0.5f);
-		while (Vector3.Distance(hit.transform.parent.position,new Vector3(x,y,0)) > 0.05f )
+		while (Vector3.Distance(item.transform.parent.position,new Vector3(x,y,0)) > 0.05f )
 		{
-			hit.transform.parent.position = Vector3.MoveTowards(hit.transform.parent.position,new Vector3(x,y,0), smoothing_chick * Time.deltaTime);
+			item.transform.parent.position = Vector3.MoveTowards(item.transform.parent.position,new Vector3(x,y,0), smoothing_chick * Time.deltaTime);
 
 			yield return null;
 		}
