@@ -191,8 +191,8 @@ public class C_Chicken : MonoBehaviour {
 		item.GetComponent<Animator>().SetInteger("motion", 1);
 		float m_left = Camera.main.ScreenToWorldPoint (Vector3.zero).x + 0.5f;
 		float m_down = Camera.main.ScreenToWorldPoint (Vector3.zero).y + 0.5f;
-		// m_left is negative, so the range runs from 1.2·m_left to −1.2·m_left. With m_left = −4,
-		// that gives −4.8 to 4.8.
+		// m_left is negative, so the range runs from 0.8·m_left to −0.8·m_left. With m_left = −4,
+		// that gives −3.2 to 3.2.
 		float x = Random.Range(m_left - m_left*0.2f, -m_left + m_left*0.2f);
 		float y = Random.Range(m_down, -m_down + m_down*0.5f);
 		while (Vector3.Distance(item.transform.parent.position,new Vector3(x,y,0)) > 0.05f )
