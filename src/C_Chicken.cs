@@ -140,7 +140,7 @@ public class C_Chicken : MonoBehaviour {
 		} else if (str1.Length == 2) {
 			txt.GetComponent<TextMesh>().text = "0" + Score.ToString ();
 		} else {
-			txt.GetComponent<TextMesh>().text = string.Empty + Score.ToString ();
+			txt.GetComponent<TextMesh>().text = Score.ToString ();
 		}
 	}	
 	

@@ -105,7 +105,7 @@ public class C_DestrEgg : MonoBehaviour {
 		} else if (str1.Length == 2) {
 			txt.GetComponent<TextMesh>().text = "0" + c.Score.ToString ();
 		} else {
-			txt.GetComponent<TextMesh>().text = string.Empty + c.Score.ToString ();
+			txt.GetComponent<TextMesh>().text = c.Score.ToString ();
 		}
 	}
 	public IEnumerator f_Exit_Cor()

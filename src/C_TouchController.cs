@@ -99,7 +99,7 @@ public class C_TouchController : MonoBehaviour {
 		else
 		if(s.Length<2) txt.GetComponent<TextMesh>().text ="00"+cg.Score.ToString();
 		else if(s.Length==2) txt.GetComponent<TextMesh>().text ="0"+cg.Score.ToString();
-		else txt.GetComponent<TextMesh>().text =string.Empty+cg.Score.ToString();
+		else txt.GetComponent<TextMesh>().text =cg.Score.ToString();
 	}
 	public IEnumerator f_Exit_Cor() {
 		f_Score("score1");

@@ -123,7 +123,7 @@ public class RateUs : MonoBehaviour
 
 	float getUp()
 	{
-		RectTransform canvasRect = GetComponent<RectTransform>() as RectTransform;
+		RectTransform canvasRect = GetComponent<RectTransform>();
 		return canvasRect.offsetMax.y + 10;
 	}
 
