@@ -263,10 +263,7 @@ namespace DordeTia
             }
             if (f_GetKey(k_Rate) >= 0)
             {
-                int i = 0;
-                i = f_GetKey(k_Rate);
-                i++;
-                f_SetKey(k_Rate, i);
+                f_SetKey(k_Rate, f_GetKey(k_Rate) + 1);
             }
         }
 
