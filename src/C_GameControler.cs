@@ -251,15 +251,14 @@ public class C_GameControler : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Draws random indices 0..19 until a slot that is not busy is found. The range is fixed at 20,
-    /// so it assumes countEggs is 20.
+    /// Draws random pool indices until a slot that is not busy is found.
     /// </summary>
     private int f_GetID()
     {
         int r = 0;
         do
         {
-            r = Random.Range(0, 20);
+            r = Random.Range(0, countEggs);
         } while (ml_Eggs[r].m_IsBusy==true);
         return r;
     }
