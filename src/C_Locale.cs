@@ -84,8 +84,7 @@ public class C_Locale : MonoBehaviour {
 
     void f_SetLangFlag()
     {
-        Vector3 tmp = new Vector3(0, md_FlagPos[C_MainMenu.me_Locale], ms_lang.position.z);
-        ms_lang.localPosition = tmp;
+        ms_lang.localPosition = new Vector3(0, md_FlagPos[C_MainMenu.me_Locale], ms_lang.position.z);
     }
     /// <summary>
     /// Both arrow colliders are disabled during the slide so a second tap cannot start a competing
